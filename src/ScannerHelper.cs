@@ -19,19 +19,19 @@ namespace POSManager
         #region List Scanners(GetScanners)
         public string ListScanners()
         {
-            string inXml;
-            int opCodeXml;
+            string outXml;
+            int opCode;
             short numOfScanners;
             // Buffer of 255 slots for the COM call to fill; numOfScanners tells how many entries
             // are valid.
-            int[] scannerTypes = new int[255];
-            scanner.GetScanners(out numOfScanners, scannerTypes, out inXml, out opCodeXml);
+            int[] scannerIDs = new int[255];
+            scanner.GetScanners(out numOfScanners, scannerIDs, out outXml, out opCode);
             //check the operation result
-            if (opCodeXml != STATUS_SUCCESS)
+            if (opCode != STATUS_SUCCESS)
             {
-                throw new Exception(String.Format("Error while getting scanners list: {0}", opCodeXml));
+                throw new Exception(String.Format("Error while getting scanners list: {0}", opCode));
             }
-            return inXml;
+            return outXml;
         }
         #endregion
        
