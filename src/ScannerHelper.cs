@@ -101,7 +101,7 @@ namespace POSManager
         /// Starts with an empty handler so the event is never null and can be raised without a null
         /// check, even with no listeners.
         /// </summary>
-        public event Action<string> BarcodeEvent = g => { };
+        public event Action<string> BarcodeEvent = barcode => { };
 
 
         void BarcodeEventHandler(short eventType, ref string pscanData)
